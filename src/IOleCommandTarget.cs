@@ -43,4 +43,13 @@ namespace Welneza
         public uint cmdID;
         public uint cmdf;
     }
+
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public struct OLECMDTEXT
+    {
+        public uint cmdtextf;
+        public uint cwActual;
+        public uint cwBuf;
+        public char rgwz;
+    }
 }
