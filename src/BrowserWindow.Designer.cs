@@ -333,6 +333,7 @@ namespace Welneza
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BrowserWindow));
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.menuItemStop = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemRefresh = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.menuItemClose = new System.Windows.Forms.ToolStripMenuItem();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
@@ -346,10 +347,11 @@ namespace Welneza
             // 
             this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemStop,
+            this.menuItemRefresh,
             this.toolStripSeparator1,
             this.menuItemClose});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
-            this.contextMenuStrip1.Size = new System.Drawing.Size(116, 54);
+            this.contextMenuStrip1.Size = new System.Drawing.Size(116, 76);
             // 
             // menuItemStop
             // 
@@ -357,6 +359,13 @@ namespace Welneza
             this.menuItemStop.Size = new System.Drawing.Size(115, 22);
             this.menuItemStop.Text = "停止(&S)";
             this.menuItemStop.Click += new System.EventHandler(this.menuItemStop_Click);
+            // 
+            // menuItemRefresh
+            // 
+            this.menuItemRefresh.Name = "menuItemRefresh";
+            this.menuItemRefresh.Size = new System.Drawing.Size(115, 22);
+            this.menuItemRefresh.Text = "刷新(&R)";
+            this.menuItemRefresh.Click += new System.EventHandler(this.menuItemRefresh_Click);
             // 
             // toolStripSeparator1
             // 
@@ -435,6 +444,7 @@ namespace Welneza
         private System.Windows.Forms.ImageList imageList1;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem menuItemStop;
+        private System.Windows.Forms.ToolStripMenuItem menuItemRefresh;
         private System.Windows.Forms.ToolStripMenuItem menuItemClose;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ListView listViewThread;
