@@ -153,7 +153,14 @@ namespace AxSHDocVw
             Document = document;
             foreach (Match script in Regex.Matches(html, "<script[^>]*>(.*?)</script>", RegexOptions.Singleline | RegexOptions.IgnoreCase))
             {
-                document.Script.Execute(script.Groups[1].Value);
+                try
+                {
+                    document.Script.Execute(script.Groups[1].Value);
+                }
+                catch (Jint.Runtime.JavaScriptException)
+                {
+                    // As in IE, a failing script block stops only itself; the page still loads.
+                }
             }
             ReadyState = SHDocVw.tagREADYSTATE.READYSTATE_COMPLETE;
             Invalidate();
