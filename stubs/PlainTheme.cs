@@ -2,8 +2,9 @@
  * A plain DockPanel theme, standing in for DockPanel Suite's theme packages, which are not served
  * here (DockPanel Suite shows no window without a theme). It sets all of the Extender's factories:
  * a pane strip with one tab per window (its TabText) that activates it, a caption with the pane's
- * title, auto-hide tabs on the panel's sides that slide their window out, and the library's own
- * windows and splitters for the rest. The drag outline draws nothing.
+ * title, auto-hide tabs on the panel's sides that slide their window out (an auto-hide window that
+ * lays out its pane), and the library's own windows and splitters for the rest. The drag outline
+ * draws nothing.
  */
 using System.Collections.Generic;
 using System.Drawing;
