@@ -2,9 +2,9 @@
  * A plain DockPanel theme, standing in for DockPanel Suite's theme packages, which are not served
  * here (DockPanel Suite shows no window without a theme). It sets all of the Extender's factories:
  * a pane strip with one tab per window (its TabText) that activates it, a caption with the pane's
- * title, auto-hide tabs on the panel's sides that slide their window out (an auto-hide window that
- * lays out its pane), and the library's own windows and splitters for the rest. The drag outline
- * draws nothing.
+ * title and a close box, auto-hide tabs on the panel's sides that slide their window out (an
+ * auto-hide window that lays out its pane), and the library's own windows and splitters for the
+ * rest. The drag outline draws nothing.
  */
 using System.Collections.Generic;
 using System.Drawing;
@@ -114,10 +114,26 @@ namespace WeifenLuo.WinFormsUI.Docking
 
             protected override void OnRefreshChanges() { Invalidate(); }
 
+            /// <summary>The close box at the caption's right end.</summary>
+            private Rectangle CloseBounds
+            {
+                get { return new Rectangle(Width - Height, 0, Height, Height); }
+            }
+
             protected override void OnPaint(PaintEventArgs e)
             {
                 e.Graphics.FillRectangle(DockPane.IsActivated ? SystemBrushes.ActiveCaption : SystemBrushes.InactiveCaption, ClientRectangle);
                 TextRenderer.DrawText(e.Graphics, DockPane.CaptionText, Font, ClientRectangle, SystemColors.ActiveCaptionText, TextFormatFlags.VerticalCenter);
+                TextRenderer.DrawText(e.Graphics, "×", Font, CloseBounds, SystemColors.ActiveCaptionText);
+            }
+
+            protected override void OnMouseUp(MouseEventArgs e)
+            {
+                if (e.Button == MouseButtons.Left && CloseBounds.Contains(e.Location))
+                {
+                    DockPane.CloseActiveContent();
+                }
+                base.OnMouseUp(e);
             }
         }
 
