@@ -101,9 +101,8 @@ namespace Welneza
         {
             foreach (DockContent window in new DockContent[] { ApplyExplorer, ServerWindow, OutputWindow, BrowserWindow })
             {
-                DockContent content = window;
-                content.Show(this.dockPanel);
-                this.viewMenuItem.DropDownItems.Add(content.Text, null, delegate { content.Show(this.dockPanel); });
+                window.Show(this.dockPanel);
+                this.viewMenuItem.DropDownItems.Add(window.Text, null, delegate { window.Show(this.dockPanel); });
             }
         }
 
