@@ -29,6 +29,7 @@ namespace Welneza
         // notify treeViewApp about RightToLeftLayout changes
         protected override void OnRightToLeftLayoutChanged( EventArgs e )
         {
+            base.OnRightToLeftLayoutChanged( e );
             this.treeViewApp.RightToLeftLayout = this.RightToLeftLayout;
         }
 
@@ -95,7 +96,7 @@ namespace Welneza
                 {
                     tag.Link = "about:" + dir.Name + tag.Link;
                 }
-                else if ( ! tag.Link.StartsWith( "http://" ) )
+                else if ( ! tag.Link.Contains( "://" ) )
                 {
                     tag.Link = dir.FullName + tag.Link;
                 }
@@ -175,8 +176,13 @@ namespace Welneza
 
         private void reloadMenuItem_Click( object sender, EventArgs e )
         {
-            // Clearing first stops a reload from duplicating every entry.
+            // Clearing first stops a reload from duplicating every entry; the app icons past the
+            // designer's two are loaded again.
             this.treeViewApp.Nodes.Clear( );
+            while ( imageList1.Images.Count > 2 )
+            {
+                imageList1.Images.RemoveAt( 2 );
+            }
             DirectoryInfo dir = new DirectoryInfo( new Uri( XMLSGlobal.Directory ).LocalPath );
             foreach ( DirectoryInfo d in dir.GetDirectories( ) )
             {

@@ -203,9 +203,9 @@ namespace Welneza
             e.cancel = true;
             if (browser.Visible)
             {
-                string url = (string)browser.CurrentDocument.activeElement.getAttribute("href", 0);
+                string url = browser.CurrentDocument.activeElement.getAttribute("href", 0) as string;
 
-                if (url != "")
+                if (!string.IsNullOrEmpty(url))
                 {
                     browser.Navigate(url);
                 }

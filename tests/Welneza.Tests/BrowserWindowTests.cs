@@ -139,6 +139,10 @@ namespace Welneza.Tests
             bool cancelled = false;
             Browser("d").NewWindow += (sender, e) => cancelled = e.cancel;
 
+            browsers.InvokeScript("d", "go", new object[] { null });
+            Assert.True(cancelled);
+            Assert.Equal(page, Browser("d").LocationURL);
+            cancelled = false;
             browsers.InvokeScript("d", "go", new object[] { next });
             Assert.True(cancelled);
             WaitUntil(() => browsers.IsComplete("d") && Browser("d").LocationURL == next);
