@@ -11,7 +11,7 @@ namespace Welneza
         /// 扩展属性
         /// </summary>
         public System.Collections.Generic.Dictionary<string, XMLSControls.WebBrowserEx>
-            BrowerList = new System.Collections.Generic.Dictionary<string, XMLSControls.WebBrowserEx>();
+            BrowserList = new System.Collections.Generic.Dictionary<string, XMLSControls.WebBrowserEx>();
 
         public delegate void delegateCreate(string domain, int grade);
         public void Create(string domain, int grade)
@@ -79,7 +79,7 @@ namespace Welneza
                     new AxSHDocVw.DWebBrowserEvents2_NewWindow2EventHandler(OnNewWindow);
 
                 webBrowserEx1.ProgressChange +=
-                    new AxSHDocVw.DWebBrowserEvents2_ProgressChangeEventHandler(ProgressChanage);
+                    new AxSHDocVw.DWebBrowserEvents2_ProgressChangeEventHandler(OnProgressChange);
 
 
                 webBrowserEx1.Tag = vi;
@@ -165,7 +165,7 @@ namespace Welneza
             return null;
         }
 
-        public delegate object delegateGetDocumnet(string domain);
+        public delegate object delegateGetDocument(string domain);
         public object GetDocument(string domain)
         {
             int Index = this.listViewThread.Items.IndexOfKey(domain);
@@ -212,7 +212,7 @@ namespace Welneza
             }
         }
 
-        private void ProgressChanage(object sender, AxSHDocVw.DWebBrowserEvents2_ProgressChangeEvent e)
+        private void OnProgressChange(object sender, AxSHDocVw.DWebBrowserEvents2_ProgressChangeEvent e)
         {
             XMLSControls.WebBrowserEx
              browser = (XMLSControls.WebBrowserEx)sender;
@@ -280,13 +280,13 @@ namespace Welneza
                 ((XMLSControls.WebBrowserEx)this.listViewThread.SelectedItems[0].Tag).Refresh();
             }
         }
-        public object InvokeScript(string domain, string scriptName, object[] avgs)
+        public object InvokeScript(string domain, string scriptName, object[] args)
         {
             int Index = this.listViewThread.Items.IndexOfKey(domain);
             if (Index < 0) return null;
             object webTag = this.listViewThread.Items[Index].Tag;
             XMLSControls.WebBrowserEx web = webTag as XMLSControls.WebBrowserEx;
-            return web.InvokeScript(scriptName, avgs);
+            return web.InvokeScript(scriptName, args);
         }
 
         public delegate void delegateInsertScript(string domain, string script);

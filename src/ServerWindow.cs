@@ -185,7 +185,7 @@ namespace Welneza
             this.ResumeLayout(false);
         }
 
-        public Dictionary<String, WebBrowserEx> BrowerList = new Dictionary<string, WebBrowserEx>();
+        public Dictionary<String, WebBrowserEx> BrowserList = new Dictionary<string, WebBrowserEx>();
 
         public delegate void delegateAdd(int ctrl, string url, string status, string desc);
         public delegate void delegateUpdate(string url, string status, int imageIndex);
