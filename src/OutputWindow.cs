@@ -56,7 +56,7 @@ namespace Welneza
             this.ResumeLayout(false);
         }
 
-        public delegate void delegateOutput(string url);
+        public delegate void delegateOutput(string msg);
         public delegate void delegateOutputEx(string url, string msg);
 
         public OutputWindow()

@@ -187,8 +187,8 @@ namespace Welneza
 
         public Dictionary<String, WebBrowserEx> BrowserList = new Dictionary<string, WebBrowserEx>();
 
-        public delegate void delegateAdd(int ctrl, string url, string status, string desc);
-        public delegate void delegateUpdate(string url, string status, int imageIndex);
+        public delegate void delegateAdd(int kind, string url, string status, string desc);
+        public delegate void delegateUpdate(string url, string status, int state);
         public delegate void delegateRemove(string url);
 
         public ServerWindow()
@@ -202,31 +202,31 @@ namespace Welneza
         /// and kind 2 gives image 4. The kind is stored in Tag, which Update and the menu handlers
         /// cast back to int.
         /// </summary>
-        public void Add(int ctrl, string url, string status, string desc)
+        public void Add(int kind, string url, string status, string desc)
         {
             int ItemIndex = this.listViewThread.Items.IndexOfKey(url);
             if (ItemIndex < 0)
             {
-                ListViewItem item = this.listViewThread.Items.Add(url, url, this.GetImageIndex(ctrl, 0));
+                ListViewItem item = this.listViewThread.Items.Add(url, url, this.GetImageIndex(kind, 0));
                 item.SubItems.Add(status);
                 item.SubItems.Add(desc);
-                item.Tag = ctrl;
+                item.Tag = kind;
             }
         }
 
         /// <summary>
-        /// imageIndex is a state number for the row's kind, not a position in the image list; for a
+        /// state is the row's state number for its kind, not a position in the image list; for a
         /// kind-1 row, passing 2 shows image 3. Status goes to the second column. An unknown URL is
         /// ignored.
         /// </summary>
-        public void Update(string url, string status, int imageIndex)
+        public void Update(string url, string status, int state)
         {
             int ItemIndex = this.listViewThread.Items.IndexOfKey(url);
 
             if (ItemIndex >= 0)
             {                
                 this.listViewThread.Items[ItemIndex].SubItems[1].Text = status;
-                this.listViewThread.Items[ItemIndex].ImageIndex = GetImageIndex((int)this.listViewThread.Items[ItemIndex].Tag, imageIndex);
+                this.listViewThread.Items[ItemIndex].ImageIndex = GetImageIndex((int)this.listViewThread.Items[ItemIndex].Tag, state);
             }
         }
 
@@ -240,12 +240,12 @@ namespace Welneza
         /// 1 to images 4 and 5. Kinds 3 and 4 map only state 0, to image 6. Any other pair falls
         /// back to image 0.
         /// </summary>
-        public int GetImageIndex(int ctrl, int index)
+        public int GetImageIndex(int kind, int state)
         {
-            switch (ctrl)
+            switch (kind)
             {
                 case 1:
-                    switch (index)
+                    switch (state)
                     {
                         case 0: //停止
                             return 1;
@@ -256,7 +256,7 @@ namespace Welneza
                     }
                     break;
                 case 2:
-                    switch (index)
+                    switch (state)
                     {
                         case 0: //停止
                             return 4;
@@ -265,14 +265,14 @@ namespace Welneza
                     }
                     break;
                 case 3:
-                    switch (index)
+                    switch (state)
                     {
                         case 0:
                             return 6;
                     }
                     break;
                 case 4:
-                    switch (index)
+                    switch (state)
                     {
                         case 0:
                             return 6;
