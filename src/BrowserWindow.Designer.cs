@@ -95,10 +95,8 @@ namespace Welneza
                 int Index = this.listViewThread.Items.IndexOfKey(domain);
                 if (Index >= 0)
                 {
-                    object webTag = this.listViewThread.Items[Index].Tag;
+                    XMLSControls.WebBrowserEx web = this.listViewThread.Items[Index].Tag as XMLSControls.WebBrowserEx;
                     this.listViewThread.Items.RemoveByKey(domain);
-
-                    XMLSControls.WebBrowserEx web = webTag as XMLSControls.WebBrowserEx;
                     web.Stop();
                     web.Tag = null;
 
@@ -135,9 +133,7 @@ namespace Welneza
             int Index = this.listViewThread.Items.IndexOfKey(domain);
             if (Index >= 0)
             {
-                object webTag = this.listViewThread.Items[Index].Tag;
-
-                XMLSControls.WebBrowserEx web = webTag as XMLSControls.WebBrowserEx;
+                XMLSControls.WebBrowserEx web = this.listViewThread.Items[Index].Tag as XMLSControls.WebBrowserEx;
 
                 if (web.Completed)
                 {
@@ -154,13 +150,9 @@ namespace Welneza
             int Index = this.listViewThread.Items.IndexOfKey(domain);
             if (Index >= 0)
             {
-                object webTag = this.listViewThread.Items[Index].Tag;
+                XMLSControls.WebBrowserEx web = this.listViewThread.Items[Index].Tag as XMLSControls.WebBrowserEx;
 
-                XMLSControls.WebBrowserEx web = webTag as XMLSControls.WebBrowserEx;
-
-                System.Drawing.Bitmap bitmap = web.DrawToBitmap(w, h);
-
-                return bitmap;
+                return web.DrawToBitmap(w, h);
             }
             return null;
         }
@@ -171,11 +163,7 @@ namespace Welneza
             int Index = this.listViewThread.Items.IndexOfKey(domain);
             if (Index >= 0)
             {
-                object webTag = this.listViewThread.Items[Index].Tag;
-
-                XMLSControls.WebBrowserEx web = webTag as XMLSControls.WebBrowserEx;
-
-                return web;
+                return this.listViewThread.Items[Index].Tag as XMLSControls.WebBrowserEx;
             }
             return null;
         }
@@ -188,10 +176,8 @@ namespace Welneza
             if (Index >= 0)
             {
                 this.listViewThread.Items[Index].Text = newUrl;
-                object webTag = this.listViewThread.Items[Index].Tag;
+                XMLSControls.WebBrowserEx web = this.listViewThread.Items[Index].Tag as XMLSControls.WebBrowserEx;
                 this.listViewThread.Items[Index].SubItems[1].Text = "正在下载";
-
-                XMLSControls.WebBrowserEx web = webTag as XMLSControls.WebBrowserEx;
 
                 web.Navigate(newUrl);
             }
@@ -284,8 +270,7 @@ namespace Welneza
         {
             int Index = this.listViewThread.Items.IndexOfKey(domain);
             if (Index < 0) return null;
-            object webTag = this.listViewThread.Items[Index].Tag;
-            XMLSControls.WebBrowserEx web = webTag as XMLSControls.WebBrowserEx;
+            XMLSControls.WebBrowserEx web = this.listViewThread.Items[Index].Tag as XMLSControls.WebBrowserEx;
             return web.InvokeScript(scriptName, args);
         }
 
@@ -294,8 +279,7 @@ namespace Welneza
         {
             int Index = this.listViewThread.Items.IndexOfKey(domain);
             if (Index < 0) return;
-            object webTag = this.listViewThread.Items[Index].Tag;
-            XMLSControls.WebBrowserEx web = webTag as XMLSControls.WebBrowserEx;
+            XMLSControls.WebBrowserEx web = this.listViewThread.Items[Index].Tag as XMLSControls.WebBrowserEx;
             web.InsertScript(script);
         }
 
